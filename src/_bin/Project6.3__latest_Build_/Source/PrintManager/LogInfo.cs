@@ -9,7 +9,7 @@ namespace pRoMiSePrintManagerV6
     public static void WriteLogInfo(string szMsg)
     {
       System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
-      string szLogFilename = Path.GetDirectoryName(Application.ExecutablePath) + "\\Log\\PrintManagerLog_" + DateTime.Today.ToString("yyyyMMdd", ci) + ".log";
+      string szLogFilename = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Log", "PrintManagerLog_" + DateTime.Today.ToString("yyyyMMdd", ci) + ".log");
       TextWriter _log;
 
       try

@@ -38,7 +38,7 @@ namespace pRoMiSePrintManagerV6
     public UInt32 UntilTime;           // Until Time
     public UInt32 TotalPages;          // Total Number of Pages ( This member will be populated later on, so until then the value will be 0)
     public UInt32 Size;                // Job Size
-    public SYSTEMTIME Submitted; // Time when the job was submitted.
+    public Win32.SystemTime Submitted; // Time when the job was submitted.
     public UInt32 Time;                // The number of milliseconds that the elapsed time
     public UInt32 PagesPrinted;        // This member is only for remote jobs.
   }
