@@ -182,7 +182,7 @@ namespace pRoMiSePrintManagerV6
         time.Milliseconds = (short)_dtServerDateTime.Millisecond;
 
         // Set localhost datetime with server time
-        Win32.SetLocalTime(ref time);
+        if (!Win32.SetLocalTime(ref time)) return false;
 
         return true;
       }
