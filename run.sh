@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 service mariadb status >/dev/null || service mariadb start
 mariadb -e "CREATE DATABASE IF NOT EXISTS PrintManager; CREATE USER IF NOT EXISTS pm IDENTIFIED BY 'pm'; GRANT ALL ON PrintManager.* TO pm"
-mariadb PrintManager < src/_bin/Project6.3__latest_Build_/Source/PrintManager/schema.sql
+mariadb PrintManager < src/PrintManager/schema.sql
 case "$1" in
   test)
     dotnet build tests
