@@ -53,7 +53,7 @@ namespace pRoMiSePrintManagerV6
     // Socket Port Log monitor
     public static string[] szAryFontStyle = { "Regular", "Bold", "Italic", "Bold-Italic", "Underline", "Strikeout" };
     public static int iDefaultPort = 5005;
-    public static int iPort = 5005;
+    public static int iPort = iDefaultPort;
 
     // POS Local computer, shop
     public static int iComputerID;
